@@ -51,5 +51,6 @@ public class AdPayCallback : MonoBehaviour
 
     public void CheckADFree(int payID)
     {
+        PlayerPrefs.SetInt("NoAds", 1);
     }
 }

@@ -141,10 +141,12 @@ public class GameTests
                 Evledex4Unity.Instance.Pay("gcpack_2");
             });
             Assert.Equal("gcpack_2", paid);
+            Assert.DoesNotContain("showFullAd", Run(() => Evledex4Unity.Instance.ShowFullScreenAd("5")));
         }
         finally
         {
             PayCall.mPaid = false;
+            PlayerPrefs.SetInt("NoAds", 0);
         }
     }
 

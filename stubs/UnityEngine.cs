@@ -48,11 +48,6 @@ namespace UnityEngine
             return component;
         }
 
-        public static GameObject Find(string name)
-        {
-            return mScene.Find(obj => obj.name == name);
-        }
-
         public void SendMessage(string methodName, object value)
         {
             foreach (MonoBehaviour component in mComponents.ToArray())
@@ -257,7 +252,7 @@ namespace com.unity3d.player
         // 与 Unity 一样，消息在下一帧送到
         public static void UnitySendMessage(string gameObjectName, string methodName, string message)
         {
-            PlayerLoop.mMessages.Enqueue(() => GameObject.Find(gameObjectName).SendMessage(methodName, message));
+            PlayerLoop.mMessages.Enqueue(() => GameObject.mScene.Find(obj => obj.name == gameObjectName).SendMessage(methodName, message));
         }
     }
 }

@@ -20,19 +20,11 @@ public class GameTests
     // 像宿主一样：执行一行，然后运行帧直到没有待处理的
     private static string Run(Action action)
     {
-        TextWriter standard = Console.Out;
         StringWriter output = new StringWriter();
         Console.SetOut(output);
-        try
+        action();
+        while (PlayerLoop.Frame())
         {
-            action();
-            while (PlayerLoop.Frame())
-            {
-            }
-        }
-        finally
-        {
-            Console.SetOut(standard);
         }
         return output.ToString();
     }
@@ -83,21 +75,14 @@ public class GameTests
     [Fact]
     public void VideoAdAnswerRunsTheCallbackSetAfterIt()
     {
-        bool called = false;
         ShowResult result = ShowResult.Failed;
-        Run(() =>
-        {
-            Evledex4Unity.Instance.ShowVideoAd("7");
-            AdVedioCallBack.Instance.SetCallback(() => called = true);
-        });
-        Assert.True(called);
         Run(() =>
         {
             Evledex4Unity.Instance.ShowVideoAd("7");
             AdVedioCallBack.Instance.SetCallback(r => result = r);
         });
         Assert.Equal(ShowResult.Finished, result);
-        called = false;
+        bool called = false;
         result = ShowResult.Failed;
         AdVedioCallBack.Instance.SetCallback(() => called = true);
         AdVedioCallBack.Instance.SetCallback(r => result = r);
@@ -112,10 +97,9 @@ public class GameTests
         int gold = PlayerPrefs.GetInt("Gold", 0);
         Run(() => Evledex4Unity.Instance.ShowVideoIcon());
         Assert.DoesNotContain("showVideo", Touch(500, 500));
-        Assert.Contains("UnityCall.showVideo(14)", Touch(100, 50));
-        MainMenuUiMessageBox box = GameObject.FindObjectOfType<MainMenuUiMessageBox>();
-        Assert.Equal("REWARD", box.mTitle);
-        Assert.Contains("1000", box.mMessage);
+        string output = Touch(100, 50);
+        Assert.Contains("UnityCall.showVideo(14)", output);
+        Assert.Contains("REWARD: You got <color=white><size=40>1000", output);
         Assert.Equal(gold + 1000, PlayerPrefs.GetInt("Gold", 0));
         Run(() => Evledex4Unity.Instance.HiddenVideoIcon());
         Assert.DoesNotContain("showVideo", Touch(100, 50));

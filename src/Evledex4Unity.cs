@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class Evledex4Unity
 {
-    private readonly string AdndroidAdPackageName = "com.sdkcall.UnityCall";
+    private readonly string AndroidAdClassName = "com.sdkcall.UnityCall";
     private readonly string UnityPlayerName = "com.unity3d.player.UnityPlayer";
 
     private readonly string AndroidPayClassName = "com.payfunc.paysdk.PayCall";
@@ -12,7 +12,7 @@ public class Evledex4Unity
 
     private AndroidJavaClass mAndroidAdClass;
     private AndroidJavaClass mAndroidPayClass;
-    private AndroidJavaObject mAdnroidGameObj;
+    private AndroidJavaObject mAndroidGameObj;
     private AndroidJavaObject mActivity;
 
     public static Evledex4Unity Instance
@@ -32,7 +32,7 @@ public class Evledex4Unity
     {
         if (null == mAndroidAdClass)
         {
-            mAndroidAdClass = new AndroidJavaClass(AdndroidAdPackageName);
+            mAndroidAdClass = new AndroidJavaClass(AndroidAdClassName);
         }
 
         if (null == mAndroidPayClass)

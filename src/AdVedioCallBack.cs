@@ -9,7 +9,7 @@ public class AdVedioCallBack : MonoBehaviour
 
     private Action callback;
 
-    private System.Action<ShowResult> callback_temp;
+    private Action<ShowResult> callback_ShowResult;
 
     private static AdVedioCallBack mInstance;
 
@@ -37,9 +37,9 @@ public class AdVedioCallBack : MonoBehaviour
             if (resultInt == 1)
             {
                 Debug.Log("+++AdVedioCallBack");
-                if (null != callback_temp)
+                if (null != callback_ShowResult)
                 {
-                    callback_temp(ShowResult.Finished);
+                    callback_ShowResult(ShowResult.Finished);
                 }
                 else
                 {
@@ -51,7 +51,7 @@ public class AdVedioCallBack : MonoBehaviour
             }
         }
         callback = null;
-        callback_temp = null;
+        callback_ShowResult = null;
     }
 
     public void SetCallback(Action action)
@@ -61,7 +61,7 @@ public class AdVedioCallBack : MonoBehaviour
 
     public void SetCallback(Action<ShowResult> action)
     {
-        callback_temp = action;
+        callback_ShowResult = action;
     }
 
     IEnumerator IEShowDelay(string adNumber)
